@@ -1,0 +1,7 @@
+namespace Spoke {
+	// 解錠の種類
+	public enum UnlockType {
+		More,
+		Less
+	}
+}

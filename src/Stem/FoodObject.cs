@@ -1,0 +1,12 @@
+namespace Stem
+{
+    public class FoodObject : Food
+    {
+        /// <summary>
+        /// Parameterless constructor.
+        /// </summary>
+        public FoodObject()
+        {
+        }
+    }
+}
