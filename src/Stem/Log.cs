@@ -18,10 +18,10 @@ namespace Stem
 				case SceneStatus.ID.Support: name = ScreenLog.Value.Support; break;
 				case SceneStatus.ID.Order: name = ScreenLog.Value.Order; break;
 				case SceneStatus.ID.Result: name = ScreenLog.Value.Result; break;
-				// The standalone mode and the other modes log different screen names.
-				case SceneStatus.ID.Cooking: name = GameManager.playMode == PlayMode.Standalone ? ScreenLog.Value.Cooking1 : ScreenLog.Value.Cooking2; break;
-				case SceneStatus.ID.Topping: name = GameManager.playMode == PlayMode.Standalone ? ScreenLog.Value.Topping1 : ScreenLog.Value.Topping2; break;
-				case SceneStatus.ID.Recipe: name = GameManager.playMode == PlayMode.Standalone ? ScreenLog.Value.Recipe1 : ScreenLog.Value.Recipe2; break;
+				// Free play and order play log different screen names.
+				case SceneStatus.ID.Cooking: name = GameManager.playMode == PlayMode.Free ? ScreenLog.Value.Cooking1 : ScreenLog.Value.Cooking2; break;
+				case SceneStatus.ID.Topping: name = GameManager.playMode == PlayMode.Free ? ScreenLog.Value.Topping1 : ScreenLog.Value.Topping2; break;
+				case SceneStatus.ID.Recipe: name = GameManager.playMode == PlayMode.Free ? ScreenLog.Value.Recipe1 : ScreenLog.Value.Recipe2; break;
 			}
 
 			if(string.IsNullOrEmpty(name))return;

@@ -423,7 +423,7 @@ namespace Stem {
 				() => {
 					// Goes back to the order screen only from the Recipe scene in Order play mode,
 					// otherwise to the title.
-					if (Core.instance.currentScene == SceneStatus.ID.Recipe && GameManager.playMode == GameManager.PlayMode.Order) {
+					if (Core.instance.currentScene == SceneStatus.ID.Recipe && GameManager.playMode == PlayMode.Order) {
 						GameManager.ReturnOrder();
 					} else {
 						GameManager.ReturnTitle();

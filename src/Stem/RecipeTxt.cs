@@ -54,7 +54,7 @@ namespace Stem {
 			SetTopping(ToppingManager.GetList());
 
 			// Judge marks need an order, so in other modes every mark is hidden with -1.
-			if (GameManager.playMode == GameManager.PlayMode.Order) {
+			if (GameManager.playMode == PlayMode.Order) {
 				SetJudge();
 			} else {
 				NoResult();

@@ -92,8 +92,8 @@ namespace Stem {
 					}
 					if (isEqual) {
 						switch (topping.amount) {
-							case ToppingStatus.Amount.OK:
-							case ToppingStatus.Amount.Few: {
+							case ToppingStatus.Amount.Proper:
+							case ToppingStatus.Amount.Small: {
 								if (_topping.add < 0) {
 									isMissTopping = true;
 								}

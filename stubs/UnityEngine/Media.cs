@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine (a plain stand-in, not a rebuild): animation and sound.
+// An AnimationClip has a length and may call a method of the animated object at a time, as a
+// clip's AnimationEvent does; nothing is moved. An AudioClip is blank and only has a length; an
+// AudioSource plays it in time, silently.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+
+	public sealed class AnimationEvent
+	{
+		public float time { get; set; }
+		public string functionName { get; set; }
+	}
+
+	public sealed class AnimationClip : Object
+	{
+		readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
+		public float length { get; set; } = 1f;
+		public WrapMode wrapMode { get; set; }
+		public AnimationEvent[] events { get { return eventList.ToArray(); } }
+		public void AddEvent(AnimationEvent e) { eventList.Add(e); }
+	}
+
+	public class Animation : Behaviour
+	{
+		[SerializeField] AnimationClip m_Clip;
+		[SerializeField] List<AnimationClip> m_Clips = new List<AnimationClip>();
+		AnimationClip playing;
+		float playTime;
+
+		public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; } }
+		public bool isPlaying { get { return playing != null; } }
+		public bool IsPlaying(string name) { return playing != null && playing.name == name; }
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			clip.name = newName;
+			m_Clips.Add(clip);
+			if (m_Clip == null) m_Clip = clip;
+		}
+		public AnimationClip GetClip(string name) { return m_Clips.Find(c => c.name == name); }
+
+		public bool Play() { return m_Clip != null && Play(m_Clip.name); }
+		public bool Play(string animation)
+		{
+			AnimationClip found = GetClip(animation);
+			if (found == null)
+			{
+				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				return false;
+			}
+			playing = found;
+			playTime = 0;
+			return true;
+		}
+		public void Stop() { playing = null; }
+		public void Stop(string name) { if (IsPlaying(name)) playing = null; }
+
+		/// <summary>Advances the clip and calls the events whose time has come.</summary>
+		internal override void EngineUpdate()
+		{
+			if (playing == null) return;
+			AnimationClip current = playing;
+			float from = playTime;
+			playTime += Time.deltaTime;
+			foreach (AnimationEvent e in current.events)
+				if ((e.time > from || (from == 0 && e.time == 0)) && e.time <= playTime) gameObject.SendMessage(e.functionName);
+			if (playing != current || playTime < current.length) return;
+			if (current.wrapMode == WrapMode.Loop) playTime -= current.length;
+			else playing = null;
+		}
+	}
+
+	public sealed class AudioClip : Object
+	{
+		public float length { get; private set; }
+		public int frequency { get; private set; }
+		public int samples { get; private set; }
+		public int channels { get; private set; }
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+		}
+	}
+
+	public class AudioSource : Behaviour
+	{
+		[SerializeField] AudioClip m_Clip;
+		[SerializeField] bool m_Loop;
+		[SerializeField] float m_Volume = 1f;
+		float startTime = -1;
+
+		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
+		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
+		public float volume { get { return m_Volume; } set { m_Volume = value; } }
+		public bool isPlaying { get { return startTime >= 0 && m_Clip != null && isActiveAndEnabled && (m_Loop || Time.time - startTime < m_Clip.length); } }
+		public float time { get { return isPlaying ? (Time.time - startTime) % Mathf.Max(m_Clip.length, 0.0001f) : 0f; } }
+
+		public void Play() { if (m_Clip != null) startTime = Time.time; }
+		public void Stop() { startTime = -1; }
+	}
+}
