@@ -194,7 +194,7 @@ namespace UnityEngine.StandIn
 			if (!go.activeInHierarchy) return;
 			text.Append(' ', depth * 2).Append(go.name);
 			Image image = go.GetComponent<Image>();
-			if (image != null) text.Append(!image.enabled ? " [hidden]" : image.sprite == null ? " [no sprite]" : " [" + image.sprite.name + "]");
+			if (image != null) text.Append(!image.enabled ? " [hidden]" : image.color.a <= 0 ? " [clear]" : image.sprite == null ? " [no sprite]" : " [" + image.sprite.name + "]");
 			Text label = go.GetComponent<Text>();
 			if (label != null && label.enabled) text.Append(" \"").Append(label.text.Replace("\n", " / ")).Append('"');
 			Toggle toggle = go.GetComponent<Toggle>();
