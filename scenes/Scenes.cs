@@ -15,6 +15,14 @@ namespace Stem.Scenes
 			Player.RegisterScene("ui", UiScene.Build);
 			Player.RegisterScene("movie", MovieScene.Build);
 			Player.RegisterScene("top", TopScene.Build);
+			Player.RegisterScene("order", OrderScene.Build);
+			Player.RegisterScene("cooking", CookingScene.Build);
+			Player.RegisterScene("topping", ToppingScene.Build);
+			Player.RegisterScene("result", ResultScene.Build);
+			Player.RegisterScene("recipe", RecipeScene.Build);
+			Player.RegisterScene("support", SupportScene.Build);
+			FoodPrefabs.Register();
+			Dialogs.Register();
 		}
 	}
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Stem.Scenes
+{
+	static class CookingScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Stem.Scenes
+{
+	static class ResultScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Stem.Scenes
+{
+	static class SupportScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}
