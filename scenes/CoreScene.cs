@@ -17,7 +17,8 @@ namespace Stem.Scenes
 			GameObject container = Kit.Ui("CompleteDishContainer", canvas.transform);
 			container.AddComponent<CompleteDishContainer>();
 			Image fader = Kit.Image("Fader", canvas.transform, "fader", 0, 0, 2048, 1536);
-			fader.color = Color.black;
+			fader.color = Color.clear;
+			fader.raycastTarget = false;
 			fader.gameObject.AddComponent<CoreFader>();
 
 			GameObject core = Kit.Obj("Core");

@@ -124,31 +124,50 @@ namespace UnityEngine
 		static void DestroyComponent(Component c)
 		{
 			if (c.destroyed) return;
-			if (c is MonoBehaviour m)
-			{
-				Disable(m);
-				m.StopAllCoroutines();
-				if (m.awoken) Messages.Call(m, "OnDestroy");
-			}
+			Farewell(c);
 			c.destroyed = true;
 			if (c is Behaviour b) behaviours.Remove(b);
 		}
 
+		/// <summary>OnDisable and OnDestroy of a script going away; it is still alive while they run.</summary>
+		static void Farewell(Component c)
+		{
+			if (!(c is MonoBehaviour m)) return;
+			Disable(m);
+			m.StopAllCoroutines();
+			if (m.awoken) Messages.Call(m, "OnDestroy");
+		}
+
 		/// <summary>
 		/// Each object's scripts get OnDisable and OnDestroy before its children go, so a script may
-		/// still take a child out of the tree in its OnDestroy and keep it.
+		/// still take a child out of the tree in its OnDestroy and keep it. Everything stays alive
+		/// until the whole tree has had its messages, as in Unity.
 		/// </summary>
 		static void DestroyTree(GameObject go)
 		{
-			if (go.destroyed) return;
-			go.destroyed = true;
-			foreach (Component c in go.components.ToArray()) if (!(c is Transform)) DestroyComponent(c);
-			foreach (Transform child in go.transform.children.ToArray())
-				if (ReferenceEquals(child.parentTransform, go.transform)) DestroyTree(child.gameObject);
+			List<GameObject> tree = new List<GameObject>();
+			Farewells(go, tree);
+			foreach (GameObject dead in tree)
+			{
+				foreach (Component c in dead.components)
+				{
+					c.destroyed = true;
+					if (c is Behaviour b) behaviours.Remove(b);
+				}
+				dead.destroyed = true;
+				gameObjects.Remove(dead);
+			}
 			Transform t = go.transform;
 			if (t.parentTransform != null) t.parentTransform.children.Remove(t);
-			t.destroyed = true;
-			gameObjects.Remove(go);
+		}
+
+		static void Farewells(GameObject go, List<GameObject> tree)
+		{
+			if (go.destroyed || tree.Contains(go)) return;
+			tree.Add(go);
+			foreach (Component c in go.components.ToArray()) if (!c.destroyed) Farewell(c);
+			foreach (Transform child in go.transform.children.ToArray())
+				if (ReferenceEquals(child.parentTransform, go.transform)) Farewells(child.gameObject, tree);
 		}
 
 		internal static void SendMessage(GameObject go, string name, object value)

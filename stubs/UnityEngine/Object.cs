@@ -191,8 +191,8 @@ namespace UnityEngine
 	{
 		internal GameObject owner;
 		public GameObject gameObject { get { return owner; } }
-		public Transform transform { get { return owner == null ? null : owner.transform; } }
-		public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
+		public Transform transform { get { return ReferenceEquals(owner, null) ? null : owner.transform; } }
+		public override string name { get { return ReferenceEquals(owner, null) ? base.name : owner.name; } set { if (!ReferenceEquals(owner, null)) owner.name = value; else base.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
