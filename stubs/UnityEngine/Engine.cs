@@ -232,6 +232,7 @@ namespace UnityEngine
 			Event.current = null;
 			Coroutines.Run(true);
 			ProcessDestroys();
+			Networking.WebTransport.Settle(Time.deltaTime);
 		}
 
 		/// <summary>Destroys every live object and forgets all pending work.</summary>

@@ -25,8 +25,29 @@ namespace UnityEngine.Networking
     {
         static readonly HttpClient client = new HttpClient();
 
+        static readonly List<Task> pending = new List<Task>();
+
         public static Task<WebResult> Start(string url, List<KeyValuePair<string, string>> headers, CancellationToken ct)
-            => Task.Run(() => Run(url ?? "", headers, ct));
+        {
+            Task<WebResult> task = Task.Run(() => Run(url ?? "", headers, ct));
+            lock (pending) pending.Add(task);
+            return task;
+        }
+
+        /// <summary>
+        /// A frame lasts, in real time, as long as the player's frame would while a request is out
+        /// (Time.deltaTime at most), so the network keeps up with the frames as on a real machine.
+        /// </summary>
+        internal static void Settle(float seconds)
+        {
+            Task[] waiting;
+            lock (pending)
+            {
+                pending.RemoveAll(t => t.IsCompleted);
+                waiting = pending.ToArray();
+            }
+            if (waiting.Length > 0) Task.WaitAny(waiting, (int)(seconds * 1000));
+        }
 
         static async Task<WebResult> Run(string url, List<KeyValuePair<string, string>> headers, CancellationToken ct)
         {
