@@ -39,7 +39,7 @@ namespace Stem.Scenes
 				FoodStatus.ID food = id;
 				string name = Name(food);
 				Player.RegisterPrefab("button/" + name, () => Button(food, name));
-				Player.RegisterPrefab("icon/" + name, () => States<FoodIcon>(name, "icon", 120).gameObject);
+				Player.RegisterPrefab("icon/" + name, () => Icon(name));
 				Player.RegisterPrefab("food/" + name, () => States<FoodObject>(name, "food", 160).gameObject);
 				Player.RegisterPrefab("recipe/" + name, () => Kit.Image(name, null, name + "_recipe", 0, 0, 80, 80).gameObject);
 			}
@@ -54,6 +54,14 @@ namespace Stem.Scenes
 			button.off = image.sprite;
 			button.deactive = Kit.Sprite(name + "_button_deactive", 160, 160);
 			return image.gameObject;
+		}
+
+		/// <summary>An icon takes no taps until CookingStage has it on the board.</summary>
+		static GameObject Icon(string name)
+		{
+			FoodIcon icon = States<FoodIcon>(name, "icon", 120);
+			icon.Enabled = false;
+			return icon.gameObject;
 		}
 
 		static T States<T>(string name, string kind, int size) where T : Food
