@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -58,6 +59,42 @@ namespace Stem.Tests
 				Player.Step();
 			}
 			Assert.Fail("never reached " + scene + "\n" + Player.Show());
+		}
+
+		/// <summary>A fresh start, the movie skipped: on the title.</summary>
+		public static void ToTitle()
+		{
+			Start();
+			Wait(1);
+			Click("Skip");
+			WaitFor(SceneStatus.ID.Top);
+		}
+
+		/// <summary>
+		/// On the cooking scene: taps each food button ("food18") or switch ("Cut1"), then Make, and
+		/// waits for the topping scene with its sauce buttons in.
+		/// </summary>
+		public static void Cook(params string[] taps)
+		{
+			WaitFor(SceneStatus.ID.Cooking);
+			foreach (string tap in taps)
+			{
+				Click(tap.StartsWith("food") ? "FoodButtons/" + tap + "(Clone)" : tap);
+				if (tap.StartsWith("food")) Wait(1);
+			}
+			Click("Make");
+			WaitFor(SceneStatus.ID.Topping, 20);
+			for (int frame = 0; frame < 600 && !Find<UnityEngine.UI.Image>("Complete").raycastTarget; frame++) Player.Step();
+			Player.Step();
+		}
+
+		/// <summary>On the topping scene: a sauce (or none) and a drag of that many points across the pad.</summary>
+		public static void Sauce(string sauce, int points)
+		{
+			if (sauce != null) Click(sauce);
+			List<Vector2> line = new List<Vector2>();
+			for (int i = 0; i < points; i++) line.Add(new Vector2(600 + i * 8, 600));
+			Player.Drag(line);
 		}
 
 		public static T Find<T>(string name) where T : Component
