@@ -18,7 +18,7 @@ namespace Stem.Tests
 			Game.Click("Button@FreeStart");
 			Game.Cook("food02", "food18", "food22", "Cut1", "Fire2", "Cut3", "Fire3");
 
-			string[] foods = Enumerable.Range(1, 3).Select(n => Game.Find<Image>("HotDog/Food" + n).transform.GetChild(0).GetComponent<Image>().sprite.name).ToArray();
+			string[] foods = Enumerable.Range(1, 3).Select(n => Game.Find<Transform>("HotDog/Food" + n).GetChild(0).GetComponent<Image>().sprite.name).ToArray();
 			Assert.Equal(new[] { "food02_food_cut", "food18_food_fire", "food22_food_cut_fire" }, foods);
 			Assert.Null(Player.Find("HotDog/Food4"));
 
