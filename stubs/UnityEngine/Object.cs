@@ -232,10 +232,12 @@ namespace UnityEngine
 		[SerializeField] Vector3 m_LocalPosition;
 		[SerializeField] Vector3 m_LocalScale = Vector3.one;
 
-		internal virtual void CopyFrom(Transform other)
+		/// <summary>Takes the other's values; with place, also its place in the tree (a Transform replaced by a RectTransform).</summary>
+		internal virtual void CopyFrom(Transform other, bool place = true)
 		{
 			m_LocalPosition = other.m_LocalPosition;
 			m_LocalScale = other.m_LocalScale;
+			if (!place) return;
 			parentTransform = other.parentTransform;
 			if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(other)] = this;
 			children.AddRange(other.children);
@@ -311,9 +313,9 @@ namespace UnityEngine
 		[SerializeField] Vector2 m_SizeDelta = new Vector2(100, 100);
 		[SerializeField] Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
-		internal override void CopyFrom(Transform other)
+		internal override void CopyFrom(Transform other, bool place = true)
 		{
-			base.CopyFrom(other);
+			base.CopyFrom(other, place);
 			if (other is RectTransform r) { m_SizeDelta = r.m_SizeDelta; m_Pivot = r.m_Pivot; }
 		}
 
@@ -394,9 +396,7 @@ namespace UnityEngine
 			copy.tag = source.tag;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.transform.CopyFrom(source.transform);
-			copy.transform.children.Clear();
-			if (copy.transform.parentTransform != null) { copy.transform.parentTransform.children.Remove(copy.transform); copy.transform.parentTransform = null; }
+			copy.transform.CopyFrom(source.transform, false);
 			foreach (Component c in source.components)
 			{
 				if (c is Transform || c.destroyed) continue;
