@@ -31,7 +31,7 @@ namespace Stem.Tests
 
 			Game.Click("Complete");
 			Game.WaitFor(SceneStatus.ID.Recipe);
-			Assert.NotNull(CompleteDishContainer.instance.GetComponentInChildren<HotDog>(true));
+			Assert.Equal("RecipeImage", Game.Find<HotDog>("HotDog").transform.parent.name);
 		}
 
 		[Fact]
