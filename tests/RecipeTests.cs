@@ -62,18 +62,10 @@ namespace Stem.Tests
 				string.Join(" ", new[] { "select/judge", "fire/judge", "cut/judge", "serve/judge", "topping/judge", "Fukidashi" }.Select(Shown)));
 		}
 
-		static void ToTheTitle()
-		{
-			Game.Start();
-			Game.Wait(1);
-			Game.Click("Skip");
-			Game.WaitFor(SceneStatus.ID.Top);
-		}
-
 		[Fact]
 		public void AFreePlayCardListsTheFoodsAndSaucesWithoutMarksAndEndsOnTheTitle()
 		{
-			ToTheTitle();
+			Game.ToTitle();
 			Game.Click("Button@FreeStart");
 			Cook(2, "Mustard");
 			Assert.NotNull(Player.Find("select/txt01/food18(Clone)"));
@@ -93,7 +85,7 @@ namespace Stem.Tests
 		[Fact]
 		public void AFirstVeryGoodClearOpensTheThirdCharacterASecondRaisesNothing()
 		{
-			ToTheTitle();
+			Game.ToTitle();
 			Game.Click("Button@GameStart");
 			PlayR002();
 			Assert.Equal("newchara_coming", Shown("NewCharaTxt"));
@@ -120,7 +112,7 @@ namespace Stem.Tests
 		[Fact]
 		public void TheLastOrderClearedShowsTheCompleteDialogInstead()
 		{
-			ToTheTitle();
+			Game.ToTitle();
 			for (int n = 1; n <= 32; n++) if (n != 2) ProgressManager.SaveProgress(RecipeData.ToID(n));
 			Game.Click("Button@GameStart");
 			PlayR002();
