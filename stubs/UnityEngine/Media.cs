@@ -1,14 +1,12 @@
 // Stand-in for the Unity engine (a plain stand-in, not a rebuild): animation and sound.
 // An AnimationClip has a length and may call a method of the animated object at a time, as a
 // clip's AnimationEvent does; nothing is moved. An AudioClip is blank and only has a length; an
-// AudioSource plays it in time, silently.
+// AudioSource holds it and plays nothing.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
-
 	public sealed class AnimationEvent
 	{
 		public float time { get; set; }
@@ -19,7 +17,6 @@ namespace UnityEngine
 	{
 		readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
 		public float length { get; set; } = 1f;
-		public WrapMode wrapMode { get; set; }
 		public AnimationEvent[] events { get { return eventList.ToArray(); } }
 		public void AddEvent(AnimationEvent e) { eventList.Add(e); }
 	}
@@ -32,8 +29,6 @@ namespace UnityEngine
 		float playTime;
 
 		public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; } }
-		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing != null && playing.name == name; }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -57,7 +52,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { playing = null; }
-		public void Stop(string name) { if (IsPlaying(name)) playing = null; }
 
 		/// <summary>Advances the clip and calls the events whose time has come.</summary>
 		internal override void EngineUpdate()
@@ -68,9 +62,7 @@ namespace UnityEngine
 			playTime += Time.deltaTime;
 			foreach (AnimationEvent e in current.events)
 				if ((e.time > from || (from == 0 && e.time == 0)) && e.time <= playTime) gameObject.SendMessage(e.functionName);
-			if (playing != current || playTime < current.length) return;
-			if (current.wrapMode == WrapMode.Loop) playTime -= current.length;
-			else playing = null;
+			if (playing == current && playTime >= current.length) playing = null;
 		}
 	}
 
@@ -91,15 +83,11 @@ namespace UnityEngine
 		[SerializeField] AudioClip m_Clip;
 		[SerializeField] bool m_Loop;
 		[SerializeField] float m_Volume = 1f;
-		float startTime = -1;
 
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
 		public float volume { get { return m_Volume; } set { m_Volume = value; } }
-		public bool isPlaying { get { return startTime >= 0 && m_Clip != null && isActiveAndEnabled && (m_Loop || Time.time - startTime < m_Clip.length); } }
-		public float time { get { return isPlaying ? (Time.time - startTime) % Mathf.Max(m_Clip.length, 0.0001f) : 0f; } }
-
-		public void Play() { if (m_Clip != null) startTime = Time.time; }
-		public void Stop() { startTime = -1; }
+		public void Play() { }
+		public void Stop() { }
 	}
 }

@@ -80,8 +80,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { Coroutines.StopWhere(c => c.owner == this && c.routine == routine); }
 		public void StopCoroutine(string methodName) { Coroutines.StopWhere(c => c.owner == this && c.methodName == methodName); }
 		public void StopAllCoroutines() { Coroutines.StopWhere(c => c.owner == this); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	static class Coroutines

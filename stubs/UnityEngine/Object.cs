@@ -12,8 +12,6 @@ namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
 	public class Object
 	{
@@ -42,10 +40,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f) { Engine.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, false); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Instantiate(original, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Instantiate(original, parent, worldPositionStays); }
-		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
 	}
 
 	public sealed class GameObject : Object
@@ -165,26 +160,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null); }
 		public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value); }
-
-		/// <summary>Finds an active GameObject by name, or by a path "a/b" from a root.</summary>
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Engine.gameObjects.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				if (name.Contains("/"))
-				{
-					if (go.transform.parent != null) continue;
-					string rest = name.TrimStart('/');
-					int slash = rest.IndexOf('/');
-					if (rest.Substring(0, slash) != go.name) continue;
-					Transform t = go.transform.Find(rest.Substring(slash + 1));
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				else if (go.name == name) return go;
-			}
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -263,9 +238,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-		public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(0, this); } }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
 
 		public void SetParent(Transform newParent) { SetParent(newParent, true); }
@@ -357,20 +329,20 @@ namespace UnityEngine
 	/// </summary>
 	static class Cloner
 	{
-		internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+		internal static Object Instantiate(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is GameObject go) return CloneTree(go, parent, worldPositionStays);
+			if (original is GameObject go) return CloneTree(go);
 			if (original is Component c)
 			{
-				GameObject copy = CloneTree(c.gameObject, parent, worldPositionStays);
+				GameObject copy = CloneTree(c.gameObject);
 				return copy.components[c.gameObject.components.IndexOf(c)];
 			}
 			if (original is Material m) return new Material(m);
 			throw new NotSupportedException("Instantiate of " + original.GetType().Name);
 		}
 
-		static GameObject CloneTree(GameObject source, Transform parent, bool worldPositionStays)
+		static GameObject CloneTree(GameObject source)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root;
@@ -380,7 +352,6 @@ namespace UnityEngine
 				root = CopyObjects(source, map);
 				foreach (KeyValuePair<Object, Object> pair in map)
 					if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map, 0);
-				if (parent != null) root.transform.SetParent(parent, worldPositionStays);
 			}
 			finally { Engine.suspendMessages--; }
 			root.name = source.name + "(Clone)";

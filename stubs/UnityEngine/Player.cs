@@ -147,7 +147,7 @@ namespace UnityEngine.StandIn
 			{
 				if (!TakesTaps(target)) continue;
 				Vector3 p = target.transform.position;
-				PointerEventData data = new PointerEventData(null) { position = new Vector2(p.x + Screen.width / 2f, p.y + Screen.height / 2f), clickCount = 1, pointerPress = target };
+				PointerEventData data = new PointerEventData(null) { position = new Vector2(p.x + Screen.width / 2f, p.y + Screen.height / 2f) };
 				data.pressPosition = data.position;
 				Execute<IPointerEnterHandler>(target, h => h.OnPointerEnter(data));
 				Execute<IPointerDownHandler>(target, h => h.OnPointerDown(data));

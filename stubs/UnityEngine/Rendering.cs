@@ -30,19 +30,9 @@ namespace UnityEngine
 			Vector3 p = transform.position;
 			return new Vector3(p.x + (position.x - Screen.width / 2f) * unit, p.y + (position.y - Screen.height / 2f) * unit, p.z + position.z);
 		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			float unit = orthographicSize * 2f / Screen.height;
-			Vector3 p = transform.position;
-			return new Vector3((position.x - p.x) / unit + Screen.width / 2f, (position.y - p.y) / unit + Screen.height / 2f, position.z - p.z);
-		}
 	}
 
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
+	public class Shader : Object { }
 
 	public class Material : Object
 	{
@@ -108,7 +98,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -124,7 +113,7 @@ namespace UnityEngine
 			{
 				Vector2 p = Vector2.Lerp(start, end, (float)i / steps);
 				foreach (Behaviour b in Engine.behaviours)
-					if (b is Collider2D c && c.isActiveAndEnabled && c.Overlaps(p)) return new RaycastHit2D { collider = c, point = p };
+					if (b is Collider2D c && c.isActiveAndEnabled && c.Overlaps(p)) return new RaycastHit2D { collider = c };
 			}
 			return default(RaycastHit2D);
 		}

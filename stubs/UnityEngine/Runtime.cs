@@ -11,9 +11,7 @@ namespace UnityEngine
 	{
 		internal static float frameRate = 30f;
 		public static float deltaTime { get { return 1f / frameRate; } }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get { return time; } }
 		public static int frameCount { get; private set; }
 		internal static void Advance() { frameCount++; time += deltaTime; }
 		internal static void Reset() { frameCount = 0; time = 0; }
@@ -26,7 +24,6 @@ namespace UnityEngine
 		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
 	}
 
-	public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, Android = 11, IPhonePlayer = 8 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -35,10 +32,6 @@ namespace UnityEngine
 		internal static bool quitRequested;
 
 		public static string productName { get { return "Stem"; } }
-		public static string companyName { get { return "Spoke"; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-		public static bool isPlaying { get { return true; } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -64,7 +57,6 @@ namespace UnityEngine
 		public static void Log(object message, Object context) { Write(LogType.Log, message); }
 		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
 		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace); }
@@ -85,8 +77,8 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
-	public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+	public enum KeyCode { None = 0, Escape = 27 }
+	public enum EventType { KeyDown = 4, Repaint = 7 }
 
 	public class Event
 	{
@@ -98,21 +90,18 @@ namespace UnityEngine
 	public static class Input
 	{
 		static Vector3 pointer;
-		static bool button, wasButton;
+		static bool button;
 		internal static Vector3 nextPointer;
 		internal static bool nextButton;
 		static readonly List<Event> events = new List<Event>();
 
 		public static Vector3 mousePosition { get { return pointer; } }
 		public static bool GetMouseButton(int index) { return index == 0 && button; }
-		public static bool GetMouseButtonDown(int index) { return index == 0 && button && !wasButton; }
-		public static bool GetMouseButtonUp(int index) { return index == 0 && !button && wasButton; }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
 
 		internal static void BeginFrame()
 		{
-			wasButton = button;
 			button = nextButton;
 			pointer = nextPointer;
 		}
@@ -120,7 +109,6 @@ namespace UnityEngine
 		internal static void QueueKey(KeyCode key)
 		{
 			events.Add(new Event { type = EventType.KeyDown, keyCode = key });
-			events.Add(new Event { type = EventType.KeyUp, keyCode = key });
 		}
 
 		/// <summary>The frame's events for OnGUI, ending with Repaint.</summary>
@@ -135,7 +123,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			pointer = nextPointer = Vector3.zero;
-			button = wasButton = nextButton = false;
+			button = nextButton = false;
 			events.Clear();
 		}
 	}

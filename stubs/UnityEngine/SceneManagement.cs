@@ -45,9 +45,7 @@ namespace UnityEngine.SceneManagement
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 		public static event UnityAction<Scene> sceneUnloaded;
 
-		public static int sceneCount { get { return loaded.Count; } }
 		public static Scene GetActiveScene() { return loaded.Count > 0 ? new Scene(loaded[0]) : default(Scene); }
-		public static Scene GetSceneAt(int index) { return new Scene(loaded[index]); }
 		public static Scene GetSceneByName(string name)
 		{
 			foreach (SceneData d in loaded) if (d.name == name) return new Scene(d);
