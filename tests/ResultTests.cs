@@ -1,4 +1,5 @@
 using System.Linq;
+using jp.co.spoke.tbt.sound;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,6 +20,8 @@ namespace Stem.Tests
 			Game.Click("Complete");
 			Game.WaitFor(SceneStatus.ID.Result);
 			Game.Wait(5);
+			// The result sound is played once: one of the player's sources holds it.
+			Assert.Single(SoundPlayer.instance.GetComponents<UnityEngine.AudioSource>(), s => s.clip != null && new[] { "SE_PERFECT", "SE_GOOD", "SE_BAD" }.Contains(s.clip.name));
 			string shown = Game.Find<Image>("ResultText").sprite.name;
 			Game.Click("Recipe");
 			Game.WaitFor(SceneStatus.ID.Recipe);

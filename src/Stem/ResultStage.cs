@@ -197,8 +197,6 @@ namespace Stem {
 				}
 			}
 
-			SoundPlayer.instance
-				.PlaySound(se);
 			// The finished dish is registered only when the container holds exactly one dish.
 			if (CompleteDishContainer.instance != null
 				&& hotDogContainer.childCount == 1) {
