@@ -46,6 +46,9 @@ namespace Stem.Tests
 			FreeOrderMatching.Thresholds["l"] = FreeOrderMatching.Thresholds["o"] = new[] { 20 };
 			Assert.True(FreeOrderMatching.Match("l", asL) && FreeOrderMatching.Match("l", upwards));
 			Assert.False(FreeOrderMatching.Match("o", asO));
+			// A stroke of one point (no segment) is no match at all, not a perfect one.
+			ArrayList dot = new ArrayList { new Point(400, 250, Point.STATE.OFF) };
+			Assert.True(Matching.Match(dot, models.GetEntry("l", 0).GetStrokes()[0] as ArrayList) > asL);
 
 			Rect model = OtehonEntry.GetBoundBox(models.GetEntry("l", 0).GetStrokes());
 			Assert.Equal(FreeOrderResult.RESULT_LINE4_OK, FreeOrderMatching.Line4("l", model, TegakiEntry.GetBoundBox(l.points)));

@@ -31,7 +31,8 @@ namespace Stem
         // フリーオーダー用マッチング : 書き順制約なしで多角形ストローク同士をマッチングする
         public static float Match(ArrayList tegaki_pts, ArrayList otehon_pts)
         {
-            // These are segment counts. A stroke with fewer than two points yields no segments.
+            // These are segment counts. A stroke with fewer than two points yields no segments, and
+            // so no match.
             int n_tegaki = tegaki_pts.Count - 1;
             int mi_otehon = otehon_pts.Count - 1;
             int delta, div;
@@ -56,7 +57,7 @@ namespace Stem
             gi[0] = 0;
 
             int low, high;
-            float gpw = 0;
+            float gpw = INFINITY;
             float gp, gpu2, gpu;
             int k_tegaki = 0;
 
