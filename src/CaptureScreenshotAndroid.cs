@@ -22,7 +22,7 @@ public class CaptureScreenshotAndroid : MonoBehaviour
 	public void CaptureScreenShot(Action callback)
 	{
 		this.onCapture = callback;
-		this.onCapture();
+		StartCoroutine("TakeScreenshot");
 	}
 
 	private IEnumerator TakeScreenshot() {
@@ -33,8 +33,10 @@ public class CaptureScreenshotAndroid : MonoBehaviour
 		try {
 			// MediaActionSound may be absent or fail. Any exception is swallowed so the capture
 			// still goes on.
-			AndroidJavaObject audioSource = new AndroidJavaObject("android.media.MediaActionSound");
-			audioSource.Call("play", audioSource.GetStatic<int>("SHUTTER_CLICK"));
+			using (AndroidJavaObject audioSource = new AndroidJavaObject("android.media.MediaActionSound"))
+			{
+				audioSource.Call("play", audioSource.GetStatic<int>("SHUTTER_CLICK"));
+			}
 		}
 		catch (Exception) {
 		}
@@ -55,6 +57,7 @@ public class CaptureScreenshotAndroid : MonoBehaviour
 		{
 			cls.CallStatic("Save", new object[] { tex.EncodeToPNG(), screenShotName});
 		}
+		Destroy(tex);
 	}
 
 	/// <summary>
@@ -62,9 +65,9 @@ public class CaptureScreenshotAndroid : MonoBehaviour
 	/// </summary>
 	public void GetStatus(Action<string> callback)
 	{
-		// From API level 29, the WRITE_EXTERNAL_STORAGE permission state is reported. Below that,
-		// "0" is returned without checking.
-		if ((Spoke.Native.Android.Application.GetVersion()) >= 29)
+		// Below API level 29, the WRITE_EXTERNAL_STORAGE permission state is reported. From 29 on
+		// saving needs no such permission, so "0" is returned without checking.
+		if ((Spoke.Native.Android.Application.GetVersion()) < 29)
 		{
 			callback(Spoke.Native.Android.Application.GetPermission("android.permission.WRITE_EXTERNAL_STORAGE").ToString());
 		}

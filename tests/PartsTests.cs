@@ -23,11 +23,18 @@ namespace Stem.Tests
 		[Fact]
 		public void PhoneCapturesAnswerAsTheirPluginsDo()
 		{
-			// Android: the device stand-in reads API level 0, below 29, so no permission is asked.
+			// Android: the device stand-in reads API level 0, below 29, so the storage permission is
+			// asked; with no activity to ask, it is refused.
 			List<string> android = new List<string>();
-			new GameObject("Android").AddComponent<CaptureScreenshotAndroid>().GetStatus(android.Add);
-			Assert.Equal(new[] { "0" }, android);
-			Assert.Equal(-1, Spoke.Native.Android.Application.GetPermission("android.permission.WRITE_EXTERNAL_STORAGE"));
+			CaptureScreenshotAndroid phone = new GameObject("Android").AddComponent<CaptureScreenshotAndroid>();
+			phone.GetStatus(android.Add);
+			Assert.Equal(new[] { "-1" }, android);
+			// The capture callback waits for the plugin's word that the picture is saved.
+			int saved = 0;
+			phone.CaptureScreenShot(() => saved++);
+			Assert.Equal(0, saved);
+			phone.SendMessage("CompleteImageWriteToAlbum", "1");
+			Assert.Equal(1, saved);
 
 			// iOS: "-1" at once, then the plugin's answer once; the capture callback at once and on saving.
 			CaptureScreenshot ios = new GameObject("iOS").AddComponent<CaptureScreenshot>();
