@@ -157,6 +157,7 @@ namespace Stem {
 								}
 						}
 						SelectFoodManager.Reset();
+						isSelected = false;
 						makeButton.Enabled = false;
 						// TermStage removes this handler, so each Init/Term pair leaves exactly
 						// one subscription.
