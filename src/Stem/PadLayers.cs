@@ -128,7 +128,7 @@ namespace Stem
 		//----------
 		IEnumerator LoadTexture(int index, string path)
 		{
-			path = Application.streamingAssetsPath + "/" + path;
+			path = "file://" + Application.streamingAssetsPath + "/" + path;
 			string[] pp = path.Split('/');
 			string[] tt = pp[pp.Length-1].Split('.');
 			string name = string.Join(".", tt, 0, tt.Length-1);
@@ -159,7 +159,7 @@ namespace Stem
 	{
 		// Paths beyond the number of layers are not loaded.
 		if (ii >= Renderers.Length) { break; }
-		string path = Application.streamingAssetsPath + "/" + paths[ii];
+		string path = "file://" + Application.streamingAssetsPath + "/" + paths[ii];
 		string[] pp = path.Split('/');
 		string[] tt = pp[pp.Length-1].Split('.');
 		string name = string.Join(".", tt, 0, tt.Length-1);
