@@ -62,13 +62,14 @@ namespace Stem
         public virtual void SetFood(FoodStatus.State state, FoodObject food, Action cbk=null)
         {
             var count = selectedContainer.Count;
-            // This base version puts the same food into every empty container, and the callback
+            // This base version puts the food into the first empty container, and the callback
             // always runs at once.
             for (int i=0; i<count; i++) {
                 var container = selectedContainer[i];
                 if (container.transform.childCount <= 0) {
                     var trans = container.transform;
                     food.SetParent(state, trans, Vector3.zero);
+                    break;
                 }
             }
             if (cbk != null) cbk();
