@@ -13,8 +13,8 @@ namespace Stem.record{
 			string newValue = Load ();
 			var state = new RecordResultState ();
 			state.update = false;
-			// Substring match, so an id contained in an already saved id counts as saved.
-			if (newValue.IndexOf (id) < 0) {
+			// Only an id saved as a whole entry counts as saved.
+			if (System.Array.IndexOf (newValue.Split (','), id) < 0) {
 				if (!PlayerPrefs.HasKey (KEY)) {
 					// The first id is stored without a leading comma.
 					newValue = id;
