@@ -35,6 +35,7 @@ public class CaptureScreenshotWindows : MonoBehaviour
     tex.Apply();
 
     byte[] screenShot = tex.EncodeToPNG();
+    Destroy(tex);
     // The file name comes from ticks, so repeated captures do not overwrite each other.
     string fileName = System.DateTime.Now.Ticks.ToString() + ".png";
 

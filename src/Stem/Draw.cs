@@ -39,7 +39,7 @@ namespace Stem
 		/// </summary>
 		public override void OnPadEvent (PadEvent id)
 		{
-			if (status == id) status = id;
+			status = id;
 			switch (id) {
 				case PadEvent.End:
 					if (OnEndDraw != null) OnEndDraw();

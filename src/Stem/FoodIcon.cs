@@ -7,7 +7,7 @@ namespace Stem {
 		/// <summary>
 		/// 食材のプレハブの親
 		/// </summary>
-		public class FoodIcon : Food, IPointerExitHandler, IPointerDownHandler, IPointerClickHandler {
+		public class FoodIcon : Food, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerClickHandler {
 				
 				protected bool isDown;
 				protected bool isOver;

@@ -369,6 +369,7 @@ namespace Stem {
 							if((stroke_next[stroke_next.Count - 1] as Point).state == Point.STATE.ON){
 								buf.RemoveAt (i);
 								stroke_next.AddRange(stroke);
+								i--;
 							}
 						}
 					}else if(state == Point.STATE.ON){

@@ -41,10 +41,6 @@ namespace Stem
 		public static readonly Color COLOR_KETCHUP = UnityEngine.Color.red;
         public static readonly Color COLOR_MUSTARD = UnityEngine.Color.yellow;
         public static readonly Color COLOR_CHOCO = new Color(100f/ 255, 0, 0);
-        /// <summary>
-        /// The first two channels are not divided by 255; Unity colour channels are normally 0 to
-        /// 1.
-        /// </summary>
-        public static readonly Color COLOR_MAYO = new Color(255f, 255f, 204f/255);
+        public static readonly Color COLOR_MAYO = new Color(1f, 1f, 204f/255);
     }
 }

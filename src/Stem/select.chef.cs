@@ -45,7 +45,7 @@ namespace Stem
             holeList = null;
         }
 
-        void OnDisabled()
+        void OnDisable()
         {
             if (coroutine != null) StopCoroutine(coroutine);
             coroutine = null;
