@@ -140,7 +140,7 @@ namespace Stem
 				SelectFoodState state = SelectFoodManager.GetListAt (i);
 				if (state != null) {
 					yield return MoveToX (state.icon.gameObject, GetChefHatX (type));
-					yield return new WaitForSeconds (0.1f);
+					yield return new WaitForSeconds (CookingStatus.MOVE_INTERVAL);
 				}
 			}
 		}
@@ -151,8 +151,8 @@ namespace Stem
 				target,
 				iTween.Hash (
 					"x", X,
-                    "time", 0.4f,
-                    "easetype", "linear"
+                    "time", CookingStatus.MOVE_TIME,
+                    "easetype", CookingStatus.EASE_TYPE
 				)
 			);
 			// Waits for the tween to finish, so items move one at a time. With three items, each

@@ -80,8 +80,8 @@ namespace Stem
                     food.transform.localScale = Vector3.one;
 
                     var container = selectedContainer[i];
-                    // Raises the container 500 units so SetFoodRoutine can animate it back down.
-                    container.transform.position = Vector.AddY(container.transform.position, 500);
+                    // Raises the container DEFAULT_Y units so SetFoodRoutine can animate it back down.
+                    container.transform.position = Vector.AddY(container.transform.position, HotDogSetting.DEFAULT_Y);
 
                     this.coroutine = StartCoroutine(SetFoodRoutine(container, cbk));
                     return;
@@ -92,8 +92,8 @@ namespace Stem
         }
         IEnumerator SetFoodRoutine(GameObject container, Action cbk)
         {
-            // Target y undoes the 500-unit lift and adds fixY.
-            iTween.MoveTo(container, iTween.Hash("y", container.transform.position.y - 500 + fixY, "time", 0.5f));
+            // Target y undoes the DEFAULT_Y lift and adds fixY.
+            iTween.MoveTo(container, iTween.Hash("y", container.transform.position.y - HotDogSetting.DEFAULT_Y + fixY, "time", HotDogSetting.SET_INTERVAL));
             // Sound and bun animations fire halfway through the half-second drop.
             yield return new WaitForSeconds(0.25f);
 

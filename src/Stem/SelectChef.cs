@@ -109,7 +109,7 @@ namespace Stem
 
         protected IEnumerator AddImageTweenRoutine(GameObject image, Vector3 posi, Action<int> cbk, int index)
         {
-            iTween.MoveTo(image, iTween.Hash("x", posi.x, "y", posi.y, "z", posi.z, "time", 0.5f));
+            iTween.MoveTo(image, iTween.Hash("x", posi.x, "y", posi.y, "z", posi.z, "time", FoodStatus.SELECT_MOVE_TIME));
             while (iTween.Count(image) > 0)
             {
                 yield return null;

@@ -104,7 +104,7 @@ namespace Stem
             // Serving begins half a second after init, with input still off.
             Delay(()=>{
                 coroutine = StartCoroutine(SetDish());
-            }, 0.5f);
+            }, ToppingStageStatus.SET_DISH_DELAY);
         }
 
         public override void TermStage()
@@ -163,7 +163,7 @@ namespace Stem
 
         IEnumerator InChef()
         {
-            yield return serveChef.StartServe(-700);
+            yield return serveChef.StartServe(ToppingStageStatus.CHEF_IN_X);
         }
 
         IEnumerator OutChef()
@@ -180,7 +180,7 @@ namespace Stem
             // entry of the state list, so both must hold the same foods in the same order.
             while (serveChef.numChildren > 0) {
                 var child = serveChef.GetChildAndRemove(0);
-                iTween.MoveTo(child.gameObject, iTween.Hash("y", iconBase.transform.position.y, "time", 0.5f));
+                iTween.MoveTo(child.gameObject, iTween.Hash("y", iconBase.transform.position.y, "time", ToppingStageStatus.SET_FOOD_TIME));
                 while (iTween.Count(child.gameObject) > 0) { yield return null; }
                 var state = list[count];
                 var food = LoadFood(state);
