@@ -76,7 +76,7 @@ namespace Stem
             hwp = transform.Find("HandWritingPad").GetComponent<HandWritingPad>();
             SetHWPad(true);
 			hwp.ClearAll();
-			hwp.SetPen(PadStatus.currentColor, 8);
+			hwp.SetPen(PadStatus.currentColor, PadStatus.PEN_THICK);
 			hwp.ResetSortingLayers();
 			hwp.Initialize(this);
         }
@@ -91,7 +91,7 @@ namespace Stem
 			// Pen setup and enabling wait until the end of the frame.
 			yield return new WaitForEndOfFrame();
 			if (first) hwp.Initialize(this);
-			hwp.SetPen(PadStatus.currentColor, 8);
+			hwp.SetPen(PadStatus.currentColor, PadStatus.PEN_THICK);
 			hwp.Enabled = Enabled = true;
 		}
     }

@@ -11,9 +11,9 @@ namespace Stem
 
 		static public bool isOrderMode { get { return playMode == PlayMode.Order; } }
 		/// <summary>
-		/// All characters count as open once the saved progress reaches 6 or more.
+		/// All characters count as open once the saved progress reaches Chara8Open or more.
 		/// </summary>
-		static public bool isAllOpenChara { get { return (int)ProgressManager.LoadProgress() >= 6; } }
+		static public bool isAllOpenChara { get { return ProgressManager.LoadProgress() >= ProgressStatus.ID.Chara8Open; } }
 
 		static public bool isComplete;
 

@@ -250,8 +250,8 @@ namespace Stem
                 for (int s = 1; s < n_div; s++)
                 {
                     float p = (float)s / (float)n_div;
-                    // The angle is swept linearly, then converted to radians (π/180).
-                    p = (from + (to - from) * p) * 0.017453292f;
+                    // The angle is swept linearly, then converted to radians.
+                    p = (from + (to - from) * p) * Coord.Deg2Rad;
                     float x = Mathf.Cos(p) * width + center.x;
                     float y = Mathf.Sin(p) * height + center.y;
                     divs.Add(new Coord(x, y));

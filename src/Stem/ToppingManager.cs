@@ -140,8 +140,8 @@ namespace Stem
 		{
 			currentTopping = id;
 			PadStatus.currentColor = color;
-			// Pen width is fixed at 8 here, matching Draw.
-			GetComponent<ToppingStage>().GetDish().SetToppingStatus(PadStatus.currentColor, 8);
+			// The pen width is PEN_THICK here, matching Draw.
+			GetComponent<ToppingStage>().GetDish().SetToppingStatus(PadStatus.currentColor, PadStatus.PEN_THICK);
 			selectedMark.transform.position = trans;
 			selectedMark.GetComponent<Image>().enabled = true;
 		}
