@@ -39,8 +39,8 @@ public class CaptureScreenshotWindows : MonoBehaviour
     // The file name comes from ticks, so repeated captures do not overwrite each other.
     string fileName = System.DateTime.Now.Ticks.ToString() + ".png";
 
-    // Path.Combine with one argument returns it unchanged, so this is Pictures/productName.
-    string filePath = Path.Combine(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures), Application.productName));
+    // The folder is Pictures/productName.
+    string filePath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures), Application.productName);
 
     if(!Directory.Exists(filePath))
     {

@@ -2,11 +2,5 @@ namespace Stem
 {
     public class FoodObject : Food
     {
-        /// <summary>
-        /// Parameterless constructor.
-        /// </summary>
-        public FoodObject()
-        {
-        }
     }
 }

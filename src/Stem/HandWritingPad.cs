@@ -130,9 +130,8 @@ namespace Stem
 
         public FreeOrderResult FinalJudge(OtehonModels models)
         {
-            FreeOrderResult ret = null;
             Enabled = false;
-            return ret;
+            return null;
         }
 
         public void RetryAgain()

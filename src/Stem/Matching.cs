@@ -95,8 +95,8 @@ namespace Stem
                         tegaki_pts[k_tegaki] as Point, tegaki_pts[k_tegaki + 1] as Point,
                         otehon_pts[j] as Point, otehon_pts[j + 1] as Point);
                     gp = gpw + dist;
-                    gpu2 = (float)gi[m - 1] + 2 * dist;
-                    gpu = (float)gi[m] + dist;
+                    gpu2 = gi[m - 1] + 2 * dist;
+                    gpu = gi[m] + dist;
                     // gi is reused in place; the value written at m-1 is this row's result, which
                     // the next row reads as the diagonal.
                     gi[m - 1] = gpw;

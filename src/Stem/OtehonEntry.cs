@@ -220,7 +220,7 @@ namespace Stem
             {
                 for (int s = 1; s < n_div; s++)
                 {
-                    float p = (float)s / (float)n_div;
+                    float p = (float)s / n_div;
                     float x = p1.x + (p2.x - p1.x) * p;
                     float y = p1.y + (p2.y - p1.y) * p;
                     divs.Add(new Coord(x, y));
@@ -249,7 +249,7 @@ namespace Stem
                 }
                 for (int s = 1; s < n_div; s++)
                 {
-                    float p = (float)s / (float)n_div;
+                    float p = (float)s / n_div;
                     // The angle is swept linearly, then converted to radians.
                     p = (from + (to - from) * p) * Coord.Deg2Rad;
                     float x = Mathf.Cos(p) * width + center.x;

@@ -25,7 +25,7 @@ namespace Stem
             XmlNodeList entries = dom.GetElementsByTagName("entry");
             foreach (XmlNode node in entries)
             {
-                string alpha = (string)node.Attributes["alpha"].Value;
+                string alpha = node.Attributes["alpha"].Value;
                 OtehonModel model = this[alpha] as OtehonModel;
                 if (model == null)
                 {

@@ -210,9 +210,8 @@ namespace Stem {
 			if (fukidashi.image == -1) {
 				yield break;
 			}
-			Animation adam = fukidashi
-				.GetComponent<Animation>();
-			adam
+			fukidashi
+				.GetComponent<Animation>()
 				.Play("fukidashi");
 			fukidashi
 				.GetComponent<Image>()
@@ -250,9 +249,9 @@ namespace Stem {
 			}
 
 			// テキスト表示
-			MoveItem moveItem = newChara
-				.GetComponent<MoveItem>();
-			moveItem.In();
+			newChara
+				.GetComponent<MoveItem>()
+				.In();
 		}
 
 		public override void OnClickedOrder() {

@@ -437,7 +437,7 @@ namespace Stem {
 				buff[0] = 0;
 				for(int i = 1; i < buff.Length; i++) {
 					// Cumulative length as a fraction of the total, from 0 to 1.
-					buff[i] = (float)distances[i] / (float)sum;
+					buff[i] = (float)distances[i] / sum;
 				}
 
 				if(!firstPoint) {
@@ -451,7 +451,7 @@ namespace Stem {
 				// 3 pieces, so 2 inner points.
 				int loop = Mathf.Max(1, Mathf.RoundToInt(sum / (float)DIVIDE_PIXEL));
 				for(int i = 1; i < loop; i++) {
-					rate = (float)i / (float)loop;
+					rate = (float)i / loop;
 					for(int j = 1; j < buff.Length; j++) {
 						if(buff[j] >= rate) {
 							// Turns the overall fraction into a fraction along segment j-1..j for

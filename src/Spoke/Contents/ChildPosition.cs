@@ -39,8 +39,8 @@ namespace Spoke.Contents
         {
             get
             {
-                var rectTransform = (RectTransform)null;
-                var prevRectTransform = (Transform)null;
+                RectTransform rectTransform = null;
+                Transform prevRectTransform = null;
                 // Walks the parent's direct children in order, remembering the one before this
                 // element.
                 foreach(Transform t in transform.parent.transform.GetComponentInChildren<Transform>())
